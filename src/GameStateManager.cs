@@ -1,11 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// Handlers receive the kind of object just picked.
-/// </summary>
-public delegate void ObjectPicked(eObjectPickedType objectPicked);
-
-/// <summary>
 /// Counts right and wrong picks and triggers game over or the next scene at the set thresholds.
 /// </summary>
 public class GameStateManager : SceneSingleton<GameStateManager>

@@ -1,0 +1,78 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// The rules that the jobs rest on.
+public class RuleTests
+{
+	static T Fader<T>(float lifeTime, float fadeInTime, float fadeOutTime, bool reverse = false) where T : FadeInFadeOutSpriteObject
+	{
+		GameObject go = new GameObject("fader");
+		go.SetActive(false);
+		go.AddComponent<SpriteRenderer>();
+		T fader = go.AddComponent<T>();
+		fader.lifeTime = lifeTime;
+		fader.fadeInTime = fadeInTime;
+		fader.fadeOutTime = fadeOutTime;
+		fader.reverse = reverse;
+		go.SetActive(true);
+		fader.Initialize();
+		return fader;
+	}
+
+	static float Alpha(FadeInFadeOutSpriteObject fader)
+	{
+		return fader.GetComponent<SpriteRenderer>().color.a;
+	}
+
+	static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+			Player.Frame(0.02f);
+	}
+
+	[Fact]
+	public void FaderFadesInHoldsFadesOutAndSwitchesOff()
+	{
+		Player.Reset();
+		FadeInFadeOutSpriteObject plain = Fader<FadeInFadeOutSpriteObject>(4, 2, 1);
+		FadeInFadeOutSpriteObject reversed = Fader<FadeInFadeOutSpriteObject>(4, 2, 1, true);
+		FadeInFadeOutTriggeredSpriteObject triggered = Fader<FadeInFadeOutTriggeredSpriteObject>(4, 2, 1);
+		Frames(25);
+		Assert.Equal(0.25f, Alpha(plain), 2);
+		Assert.Equal(0.75f, Alpha(reversed), 2);
+		Assert.Equal(0, Alpha(triggered));
+		triggered.Go();
+		Frames(25);
+		Assert.Equal(0.25f, Alpha(triggered), 2);
+		Frames(75);
+		Assert.InRange(Alpha(plain), 0.98f, 1);
+		Frames(45);
+		Assert.Equal(0.6f, Alpha(plain), 2);
+		Assert.Equal(0.4f, Alpha(reversed), 2);
+		Assert.True(plain.gameObject.activeSelf);
+		Frames(31);
+		Assert.False(plain.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CacheHandsBackInactiveObjectsUnderTheirKey()
+	{
+		Player.Reset();
+		GameObjectCache cache = GameObjectCache.Instance;
+		cache.Clear();
+		GameObject first = cache.Get("a");
+		GameObject second = cache.Get("a");
+		Assert.NotSame(first, second);
+		cache.Return(first);
+		Assert.NotSame(first, cache.Get("b"));
+		GameObject initialized = null;
+		Assert.Same(first, cache.Get("a", go => initialized = go));
+		Assert.Same(first, initialized);
+		Assert.True(first.activeSelf);
+		cache.Return(second);
+		cache.Clear();
+		Assert.NotSame(second, cache.Get("a"));
+	}
+}
