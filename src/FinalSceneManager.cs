@@ -41,9 +41,7 @@ public class FinalSceneManager : OakMonoBehaviour
 		if(_timePassed > final1.lifeTime - 1.0f)
 			final2.Go();
 		
-		// True on every frame afterwards, so the coroutine and the delayed load are started again
-		// each frame.
-		if(_timePassed > final1.lifeTime + final2.lifeTime)
+		if(_timePassed > final1.lifeTime + final2.lifeTime && rollingTexture.gameObject.activeSelf == false)
         {
 			rollingTexture.gameObject.SetActive(true);
 			StartCoroutine(StartRolling());
