@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -74,5 +76,62 @@ public class RuleTests
 		cache.Return(second);
 		cache.Clear();
 		Assert.NotSame(second, cache.Get("a"));
+	}
+
+	[Fact]
+	public void GameStateFiresAtTheThresholdsAndTellsListenersAfter()
+	{
+		JobTests.Play("5Years");
+		Frames(1);
+		GameStateManager state = GameStateManager.Instance;
+		List<bool> spawning = new List<bool>();
+		state.ObjectPickedEvent += picked => spawning.Add(JobTests.Find("Spawner") != null);
+		foreach (eObjectPickedType picked in new[] { eObjectPickedType.Wrong, eObjectPickedType.Wrong, eObjectPickedType.Right, eObjectPickedType.Right, eObjectPickedType.Wrong })
+			state.ObjectPicked(picked);
+		Assert.Equal(new[] { true, true, true, true, false }, spawning);
+		Frames(1);
+		Assert.Null(JobTests.Find("BlackFadeIn"));
+		state.ObjectPicked(eObjectPickedType.Right);
+		Frames(1);
+		Assert.NotNull(JobTests.Find("BlackFadeIn"));
+	}
+
+	[Fact]
+	public void SpawnedLifetimeIsRaisedToFitBothFades()
+	{
+		JobTests.Play("5Years");
+		Assert.InRange(JobTests.Spawned("Right(Clone)").GetComponent<GameAreaObject>().lifeTime, 3, 5);
+		GameAreaObjectsGenerator.Instance.lifeTimeRandomMin = 0.2f;
+		GameAreaObjectsGenerator.Instance.lifeTimeRandomMax = 0.5f;
+		Frames(60);
+		GameAreaObject[] later = Player.Active().Select(go => go.GetComponent<GameAreaObject>()).Where(o => o != null && o.lifeTime < 3).ToArray();
+		Assert.NotEmpty(later);
+		Assert.All(later, o => Assert.Equal(1, o.lifeTime));
+	}
+
+	[Fact]
+	public void PickEffectIsMadeOnceThenMovedToTheNextPick()
+	{
+		JobTests.Play("5Years");
+		GameAreaObject picked = JobTests.Spawned("Right(Clone)").GetComponent<GameAreaObject>();
+		picked.GetPicked();
+		picked.gameObject.SetActive(true);
+		picked.transform.position = new Vector3(1, 1, 0);
+		picked.GetPicked();
+		GameObject effect = Player.Active().Single(go => go.name == "PickEffect(Clone)");
+		Assert.True(effect.transform.position.x == 1 && effect.transform.position.y == 1);
+	}
+
+	[Fact]
+	public void SceneSingletonFindsTheNextScenesInstanceWhileTheMusicPlayerStays()
+	{
+		Game.Start();
+		GameMusicManager music = GameMusicManager.Instance;
+		Player.Load("5Years");
+		GameStateManager first = GameStateManager.Instance;
+		Player.Load("15Years");
+		Assert.NotSame(first, GameStateManager.Instance);
+		Assert.True(GameStateManager.Instance.gameObject.activeInHierarchy);
+		Assert.Same(music, GameMusicManager.Instance);
 	}
 }
