@@ -28,12 +28,6 @@ public class RuleTests
 		return fader.GetComponent<SpriteRenderer>().color.a;
 	}
 
-	static void Frames(int count)
-	{
-		for (int i = 0; i < count; i++)
-			Player.Frame(0.02f);
-	}
-
 	[Fact]
 	public void FaderFadesInHoldsFadesOutAndSwitchesOff()
 	{
@@ -41,20 +35,20 @@ public class RuleTests
 		FadeInFadeOutSpriteObject plain = Fader<FadeInFadeOutSpriteObject>(4, 2, 1);
 		FadeInFadeOutSpriteObject reversed = Fader<FadeInFadeOutSpriteObject>(4, 2, 1, true);
 		FadeInFadeOutTriggeredSpriteObject triggered = Fader<FadeInFadeOutTriggeredSpriteObject>(4, 2, 1);
-		Frames(25);
+		Game.Wait(0.5f);
 		Assert.Equal(0.25f, Alpha(plain), 2);
 		Assert.Equal(0.75f, Alpha(reversed), 2);
 		Assert.Equal(0, Alpha(triggered));
 		triggered.Go();
-		Frames(25);
+		Game.Wait(0.5f);
 		Assert.Equal(0.25f, Alpha(triggered), 2);
-		Frames(75);
+		Game.Wait(1.5f);
 		Assert.InRange(Alpha(plain), 0.98f, 1);
-		Frames(45);
+		Game.Wait(0.9f);
 		Assert.Equal(0.6f, Alpha(plain), 2);
 		Assert.Equal(0.4f, Alpha(reversed), 2);
 		Assert.True(plain.gameObject.activeSelf);
-		Frames(31);
+		Game.Wait(0.62f);
 		Assert.False(plain.gameObject.activeSelf);
 	}
 
@@ -82,17 +76,17 @@ public class RuleTests
 	public void GameStateFiresAtTheThresholdsAndTellsListenersAfter()
 	{
 		JobTests.Play("5Years");
-		Frames(1);
+		Game.Wait(Game.FrameTime);
 		GameStateManager state = GameStateManager.Instance;
 		List<bool> spawning = new List<bool>();
 		state.ObjectPickedEvent += picked => spawning.Add(JobTests.Find("Spawner") != null);
 		foreach (eObjectPickedType picked in new[] { eObjectPickedType.Wrong, eObjectPickedType.Wrong, eObjectPickedType.Right, eObjectPickedType.Right, eObjectPickedType.Wrong })
 			state.ObjectPicked(picked);
 		Assert.Equal(new[] { true, true, true, true, false }, spawning);
-		Frames(1);
+		Game.Wait(Game.FrameTime);
 		Assert.Null(JobTests.Find("BlackFadeIn"));
 		state.ObjectPicked(eObjectPickedType.Right);
-		Frames(1);
+		Game.Wait(Game.FrameTime);
 		Assert.NotNull(JobTests.Find("BlackFadeIn"));
 	}
 
@@ -103,7 +97,7 @@ public class RuleTests
 		Assert.InRange(JobTests.Spawned("Right(Clone)").GetComponent<GameAreaObject>().lifeTime, 3, 5);
 		GameAreaObjectsGenerator.Instance.lifeTimeRandomMin = 0.2f;
 		GameAreaObjectsGenerator.Instance.lifeTimeRandomMax = 0.5f;
-		Frames(60);
+		Game.Wait(1.2f);
 		GameAreaObject[] later = Player.Active().Select(go => go.GetComponent<GameAreaObject>()).Where(o => o != null && o.lifeTime < 3).ToArray();
 		Assert.NotEmpty(later);
 		Assert.All(later, o => Assert.Equal(1, o.lifeTime));
