@@ -26,7 +26,7 @@ public class GameAreaObjectsGenerator : SceneSingleton<GameAreaObjectsGenerator>
 	
 	public void Start ()
 	{
-		// The interval is drawn once, so every later spawn uses this same delay.
+		// The first interval; each spawn draws the next.
 		_nextSpawnIn = Random.Range(spawnIntervalRandomMin, spawnIntervalRandomMax);
 		// Bounds come from the collider's local center and size, so they match world space only
 		// when the spawner sits at the origin unscaled.
@@ -71,6 +71,7 @@ public class GameAreaObjectsGenerator : SceneSingleton<GameAreaObjectsGenerator>
 				_gameAreaObjects.Add(gameArea);
 
 			_timeSinceLastSpawn = 0;
+			_nextSpawnIn = Random.Range(spawnIntervalRandomMin, spawnIntervalRandomMax);
 		}
 	}
 	

@@ -39,9 +39,8 @@ public class GameOverManager : SceneSingleton<GameOverManager>
 				_fadeIntoBlackAlpha = 1 - (gameOverTextureDuration - _timePassed) / fadeIntoBlackDuration;
 		}
 			
-		// Runs each frame once the fade-in is done, so the menu load is scheduled again every
-		// frame.
-		if ( _timePassed > gameOverFadeInDuration)
+		// Once the fade-in is done, the menu load is scheduled while none is pending.
+		if ( _timePassed > gameOverFadeInDuration && IsInvoking(LoadStartScene) == false)
 			Invoke(LoadStartScene, gameOverTextureDuration);
 	}
 	
