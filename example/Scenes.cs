@@ -77,7 +77,7 @@ public static class Scenes
 		foreach (eObjectPickedType type in new[] { eObjectPickedType.Right, eObjectPickedType.Wrong })
 		{
 			GameAreaObject prefab = Fader<GameAreaObject>(type.ToString(), 0, 0.5f, 0.5f, false);
-			prefab.gameObject.layer = LayerMask.NameToLayer(GlobalConstants.GameAreObjectsLayerName);
+			prefab.gameObject.layer = LayerMask.NameToLayer(GlobalConstants.GameAreaObjectsLayerName);
 			prefab.gameObject.AddComponent<Collider>().size = new Vector3(0.6f, 0.6f, 1);
 			prefab.objectType = type;
 			prefab.pickSound = Clip(type + "Pick", 0.5f);

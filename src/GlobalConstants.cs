@@ -9,6 +9,6 @@ public static class GlobalConstants {
 	public const int screenSizeY = 720;
 
 	//Layer names
-	public const string GameAreObjectsLayerName = "GameArea";
+	public const string GameAreaObjectsLayerName = "GameArea";
 	public const string MenuObjectsLayerName = "Menu";
 }
