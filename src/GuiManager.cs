@@ -24,6 +24,6 @@ public class GuiManager : SceneSingleton<GuiManager>
 	void OnGUI()
 	{
 		// The rectangle is fixed at 1280 by 720 pixels whatever the screen size.
-		GUI.DrawTexture(new Rect(0,0,1280,720), frame);
+		GUI.DrawTexture(new Rect(0,0,GlobalConstants.screenSizeX,GlobalConstants.screenSizeY), frame);
 	}
 }

@@ -25,7 +25,7 @@ public class InputManager : OakMonoBehaviour
 			RaycastHit hit;
 			
 			// 3D physics raycast, so clickable objects need 3D colliders on the GameArea layer.
-			if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("GameArea")))
+			if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer(GlobalConstants.GameAreaObjectsLayerName)))
 			{
 				GameAreaObject gameObject = hit.collider.gameObject.GetComponent<GameAreaObject>();
 				if (gameObject != null)

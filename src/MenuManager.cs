@@ -37,7 +37,7 @@ public class MenuManager : OakMonoBehaviour
 	
 			RaycastHit hit;
 			
-			if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("Menu")))
+			if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer(GlobalConstants.MenuObjectsLayerName)))
 			{
 				// Renaming a button object in the scene breaks this match.
 				string name = hit.collider.gameObject.name;
