@@ -27,9 +27,9 @@ public class InputManager : OakMonoBehaviour
 			// 3D physics raycast, so clickable objects need 3D colliders on the GameArea layer.
 			if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer(GlobalConstants.GameAreaObjectsLayerName)))
 			{
-				GameAreaObject gameObject = hit.collider.gameObject.GetComponent<GameAreaObject>();
-				if (gameObject != null)
-					gameObject.GetPicked();
+				GameAreaObject gameAreaObject = hit.collider.gameObject.GetComponent<GameAreaObject>();
+				if (gameAreaObject != null)
+					gameAreaObject.GetPicked();
 			}
 		}	
 	}

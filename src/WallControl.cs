@@ -5,10 +5,10 @@ public class WallControl : OakMonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Objects without a GameAreaObject component pass through the wall untouched.
-        GameAreaObject gaO = other.gameObject.GetComponent<GameAreaObject>();
-        if (gaO != null)
+        GameAreaObject gameAreaObject = other.gameObject.GetComponent<GameAreaObject>();
+        if (gameAreaObject != null)
         {
-            gaO.gameObject.SetActive(false);
+            gameAreaObject.gameObject.SetActive(false);
         }
     }
 }
