@@ -18,8 +18,7 @@ public class SpiralMovement : ObjectMovement
     public void Update()
     {
         // Here speed is radians per second, unlike the other movers.
-        float time = Time.deltaTime * speed;
-        position += time;
+        position += Time.deltaTime * speed;
 
         var offsetPosition = new Vector3(
             Mathf.Cos(position),
