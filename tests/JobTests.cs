@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// One test a job of ../shared/JOBS.md, played through the scenes that example/ builds.
+/// One test a job of the game, played through the scenes that example/ builds.
 public class JobTests
 {
 	internal static GameObject Find(string name)
